@@ -399,6 +399,14 @@ namespace Installer
                 }
 
                 e.NewValue = CheckState.Unchecked;
+                // Mono's ListView ignores NewValue, so the row is unchecked again once the check is
+                // done, without a second warning.
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    this.listView1.ItemCheck -= this.listView1_ItemCheck;
+                    item.Checked = false;
+                    this.listView1.ItemCheck += this.listView1_ItemCheck;
+                }));
             }
         }
 

@@ -11,8 +11,8 @@ namespace Installer
 
         /// <summary>
         /// Extracts the package to a temp folder, then copies every .ex4 file, the order-changer
-        /// tool and the readme into MQL4\indicators of each target, overwriting existing files.
-        /// readMeFileFullPath ends up pointing into the last target.
+        /// tool and the readme into MQL4\Indicators of each target, overwriting existing files.
+        /// readMeFileFullPath and licenseToolFileFullPath end up pointing into the last target.
         /// </summary>
         public static void Install(string installPackageFilePath, string[] installationTargetDirectories, out string readMeFileFullPath, out string licenseToolFileFullPath)
         {
@@ -34,9 +34,8 @@ namespace Installer
                 // The archive must contain at least one top-level folder, or this throws
                 // IndexOutOfRangeException. Only the first folder returned is used.
                 var codeFilesBaseDirectory = System.IO.Directory.GetDirectories(extractionDir)[0];
-                // A three-letter extension pattern also matches longer extensions that begin with
-                // it, so "*.ex4" also picks up "A.ex4_".
-                var codeFiles = (from f in System.IO.Directory.GetFiles(codeFilesBaseDirectory, "*.ex4")
+                // "*.ex4*" also picks up "A.ex4_", on every file system.
+                var codeFiles = (from f in System.IO.Directory.GetFiles(codeFilesBaseDirectory, "*.ex4*")
                                  select System.IO.Path.GetFileName(f))
                                  .ToArray();
 
@@ -45,7 +44,7 @@ namespace Installer
                     try
                     {
                         // This folder must already exist; File.Copy does not create it.
-                        var destinationDir = System.IO.Path.Combine(installationTargetDir, "MQL4", "indicators");
+                        var destinationDir = System.IO.Path.Combine(installationTargetDir, "MQL4", "Indicators");
 
                         foreach (var codeFile in codeFiles)
                         {
@@ -55,10 +54,10 @@ namespace Installer
                                 overwrite: true);
                         }
 
-                        var licenseManagementToolDestinationPath = System.IO.Path.Combine(destinationDir, IndicatorOrderChangerFileName);
+                        licenseToolFileFullPath = System.IO.Path.Combine(destinationDir, IndicatorOrderChangerFileName);
                         System.IO.File.Copy(
                             System.IO.Path.Combine(codeFilesBaseDirectory, IndicatorOrderChangerFileName),
-                            licenseManagementToolDestinationPath,
+                            licenseToolFileFullPath,
                             overwrite: true);
                         readMeFileFullPath = System.IO.Path.Combine(destinationDir, ReadMeFileName);
                         System.IO.File.Copy(
