@@ -128,7 +128,7 @@ namespace Installer.Tests
                 Assert.Equal("1.002", Ui.Row(form, portable).SubItems[1].Text);
 
                 // An install with nothing checked refreshes the list; the added row stays.
-                Ui.Get<Button>(form, "buttonInstall").PerformClick();
+                Assert.Empty(Ui.Answering(Ui.Get<Button>(form, "buttonInstall").PerformClick));
                 Assert.Equal(1, Ui.Get<ListView>(form, "listView1").Items.Count);
 
                 var boxes = Ui.Answering(add.PerformClick, fileName: Path.Combine(portable, "terminal.exe"));
@@ -183,6 +183,7 @@ namespace Installer.Tests
             using (var form = Ui.Open(Ui.Packaged.Value))
             {
                 Ui.Answering(Ui.Get<Button>(form, "buttonManuallyAddAnotherInstallation").PerformClick, fileName: Path.Combine(portable, "terminal.exe"));
+                // The button is on the initial page, which Load hides; a hidden button takes no click.
                 Ui.Get<Panel>(form, "panelInitialPage").Visible = true;
                 Assert.Single(Ui.Answering(Ui.Get<Button>(form, "buttonEasyInstallation").PerformClick));
                 Assert.True(File.Exists(Path.Combine(current, "MQL4", "Indicators", "CR1 Trend.ex4")));
