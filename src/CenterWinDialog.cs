@@ -23,8 +23,13 @@ namespace Installer
 
 		private void CenterDialog()
 		{
+			if (this.disposed)
+			{
+				return;
+			}
+
 			var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != this.owner && f.Modal);
-			if (this.disposed || dialog == null)
+			if (dialog == null)
 			{
 				return;
 			}

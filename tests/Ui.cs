@@ -18,7 +18,7 @@ namespace Installer.Tests
     static class Ui
     {
         static readonly string BaseDir = AppDomain.CurrentDomain.BaseDirectory;
-        public const string Package = "CR1AwareIndicators-ja-1.2A-20200101/";
+        const string Package = "CR1AwareIndicators-ja-1.2A-20200101/";
 
         static Ui()
         {
