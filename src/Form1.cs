@@ -66,14 +66,15 @@ namespace Installer
                 this.requiredCr1Version = Version.Parse(installPackage.VersionText);
 
                 this.RefreshMT4InstallationList(indicatorFileName);
-                // panel1 stays disabled until a button on the initial page is clicked.
+                // panel1 stays disabled until a button on the initial page is clicked, and after
+                // that too while the running-terminal warning shows.
                 panel1.Enabled = false;
 
                 this.label2.Location = new Point(0,0);
                 this.panelInitialPage.Visible = true;
 
-                // Clicking the expert button on Load hides the initial page and enables panel1, so
-                // the form opens on the list.
+                // Clicking the expert button on Load hides the initial page and enables panel1
+                // unless the running-terminal warning shows, so the form opens on the list.
                 this.Load += (s, e) => this.buttonExpertInstallation.PerformClick();
             }
         }
@@ -81,7 +82,8 @@ namespace Installer
         /// <summary>
         /// Rebuilds the whole list from a fresh scan. Manually added installations are scanned
         /// again, so their detected version and their enabled state match what is on disk now. The
-        /// rescanned entries replace the stored ones.
+        /// rescanned entries replace the stored ones, and one that is no longer an installation is
+        /// dropped.
         /// </summary>
         private void RefreshMT4InstallationList(string indicatorFileName)
         {
@@ -103,6 +105,10 @@ namespace Installer
                 foreach (var eachMT4 in this.customMT4Installations)
                 {
                     var mt4Info = MT4Finder.RunForPortable(indicatorFileName, eachMT4.MT4Directory);
+                    if (mt4Info == null)
+                    {
+                        continue;
+                    }
 
                     _customMT4Installations.Add(mt4Info);
                     this.listView1.Items.Add(MT4InstallationListItem.FromMT4Installation(mt4Info, this.requiredCr1Version));
@@ -346,17 +352,18 @@ namespace Installer
 
         private void buttonExpertInstallation_Click(object sender, EventArgs e)
         {
-            this.panel1.Enabled = true;
+            this.panel1.Enabled = !this.label2.Visible;
             this.panelInitialPage.Visible = false;
         }
 
         /// <summary>
         /// Checks every enabled non-portable row, unchecks all others, then runs the normal
-        /// install. If no row qualifies, the install handler returns without doing anything.
+        /// install. If no row qualifies, or the running-terminal warning shows and keeps panel1
+        /// disabled, the install handler does nothing.
         /// </summary>
         private void buttonEasyInstallation_Click(object sender, EventArgs e)
         {
-            this.panel1.Enabled = true;
+            this.panel1.Enabled = !this.label2.Visible;
 
             foreach (MT4InstallationListItem item in this.listView1.Items)
             {

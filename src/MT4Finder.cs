@@ -13,10 +13,14 @@ namespace Installer
 		public static MT4Installation[] Run(string indicatorBodyFileName)
 		{
 			// A directory under AppData\MetaQuotes\Terminal counts only if its name is 32
-			// characters long and it has MQL4\Indicators. A missing Terminal directory throws out
-			// of this method.
+			// characters long and it has MQL4\Indicators. Without a Terminal directory there is none.
+			var terminalDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MetaQuotes", "Terminal");
+			if (!Directory.Exists(terminalDirectory))
+			{
+				return new MT4Installation[0];
+			}
 			return 
-				Directory.GetDirectories(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MetaQuotes", "Terminal"))
+				Directory.GetDirectories(terminalDirectory)
 				.Where(d => Path.GetFileName(d).Length == 32 && Directory.Exists(Path.Combine(d, "MQL4", "Indicators")))
 				.Select(dir => MT4Installation.FromTerminalDirectory(dir, indicatorBodyFileName, false))
 				.ToArray();
@@ -24,9 +28,9 @@ namespace Installer
 
 		public static MT4Installation RunForPortable(string indicatorBodyFileName, string searchRootDir)
 		{
-			// The chosen folder counts as portable only if it holds an MQL4 subfolder directly;
-			// otherwise the result is null.
-			if (Directory.GetDirectories(searchRootDir, "MQL4").Length == 1)
+			// The chosen folder counts as portable only if it exists and holds an MQL4 subfolder
+			// directly; otherwise the result is null.
+			if (Directory.Exists(searchRootDir) && Directory.GetDirectories(searchRootDir, "MQL4").Length == 1)
 			{
 				return MT4Installation.FromTerminalDirectory(searchRootDir, indicatorBodyFileName, true);
 			}

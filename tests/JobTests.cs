@@ -116,7 +116,8 @@ namespace Installer.Tests
         [Fact]
         public void Job6_AddsAPortableInstallationByHand_RefusesInvalidAndDuplicate()
         {
-            Ui.NewTerminalRoot();
+            // A user with only a portable installation has no MetaQuotes/Terminal folder.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Ui.NewFolder());
             var portable = Ui.Terminal(Path.Combine(Ui.NewFolder(), "PortableMT4"), "1.2");
             File.WriteAllText(Path.Combine(portable, "terminal.exe"), string.Empty);
             var invalid = Ui.NewFolder();
@@ -136,6 +137,11 @@ namespace Installer.Tests
                 boxes = Ui.Answering(add.PerformClick, fileName: Path.Combine(invalid, "terminal.exe"));
                 Assert.Equal(Ui.Text("NotValidMT4Installation"), boxes.Single().Text);
                 Assert.Equal(1, Ui.Get<ListView>(form, "listView1").Items.Count);
+
+                // A refresh after the added folder is gone drops its row.
+                Directory.Delete(portable, recursive: true);
+                Assert.Empty(Ui.Answering(Ui.Get<Button>(form, "buttonInstall").PerformClick));
+                Assert.Empty(Ui.Get<ListView>(form, "listView1").Items);
             }
         }
 
@@ -214,14 +220,17 @@ namespace Installer.Tests
         public void Job10_ThirtyClicksOnTheWarningOfferToContinue_OtherTerminalsDoNotCount()
         {
             Ui.NewTerminalRoot();
-            using (var form = Ui.Open(Ui.Packaged.Value))
+            using (var form = (Form)Activator.CreateInstance(Ui.Packaged.Value.GetType("Installer.Form1")))
             {
-                // As Form1() leaves them while a MetaTrader terminal runs.
+                // As Form1() leaves them while a MetaTrader terminal runs; Load keeps them so.
                 var label = Ui.Get<Label>(form, "label2");
                 var panel = Ui.Get<Panel>(form, "panel1");
                 var ignore = Ui.Get<Button>(form, "buttonIgnoreMt4Running");
                 label.Visible = true;
                 panel.Enabled = false;
+                form.Show();
+                Application.DoEvents();
+                Assert.False(panel.Enabled);
                 var click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
                 for (var i = 0; i < 29; i++)
                 {
