@@ -220,16 +220,16 @@ namespace Installer.Tests
         public void Job10_ThirtyClicksOnTheWarningOfferToContinue_OtherTerminalsDoNotCount()
         {
             Ui.NewTerminalRoot();
-            using (var form = (Form)Activator.CreateInstance(Ui.Packaged.Value.GetType("Installer.Form1")))
+            // As Form1() leaves them while a MetaTrader terminal runs; Load keeps them so.
+            using (var form = Ui.Open(Ui.Packaged.Value, f =>
             {
-                // As Form1() leaves them while a MetaTrader terminal runs; Load keeps them so.
+                Ui.Get<Label>(f, "label2").Visible = true;
+                Ui.Get<Panel>(f, "panel1").Enabled = false;
+            }))
+            {
                 var label = Ui.Get<Label>(form, "label2");
                 var panel = Ui.Get<Panel>(form, "panel1");
                 var ignore = Ui.Get<Button>(form, "buttonIgnoreMt4Running");
-                label.Visible = true;
-                panel.Enabled = false;
-                form.Show();
-                Application.DoEvents();
                 Assert.False(panel.Enabled);
                 var click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
                 for (var i = 0; i < 29; i++)

@@ -96,9 +96,11 @@ namespace Installer.Tests
             File.WriteAllBytes(Path.Combine(dir, "CR1-ja.ex4"), bytes);
         }
 
-        public static Form Open(Assembly installer)
+        /// <summary>Constructs Form1, runs beforeShow on it if given, then shows it.</summary>
+        public static Form Open(Assembly installer, Action<Form> beforeShow = null)
         {
             var form = (Form)Activator.CreateInstance(installer.GetType("Installer.Form1"));
+            beforeShow?.Invoke(form);
             form.Show();
             Application.DoEvents();
             return form;
