@@ -101,7 +101,7 @@ namespace Installer
 
                 // The rescanned entries go into a new list that is swapped in afterwards, because
                 // customMT4Installations is being enumerated here.
-                var _customMT4Installations = new List<MT4Finder.MT4Installation>();
+                var rescannedCustomMT4Installations = new List<MT4Finder.MT4Installation>();
                 foreach (var eachMT4 in this.customMT4Installations)
                 {
                     var mt4Info = MT4Finder.RunForPortable(indicatorFileName, eachMT4.MT4Directory);
@@ -110,12 +110,12 @@ namespace Installer
                         continue;
                     }
 
-                    _customMT4Installations.Add(mt4Info);
+                    rescannedCustomMT4Installations.Add(mt4Info);
                     this.listView1.Items.Add(MT4InstallationListItem.FromMT4Installation(mt4Info, this.requiredCr1Version));
                 }
 
                 this.customMT4Installations.Clear();
-                this.customMT4Installations.AddRange(_customMT4Installations);
+                this.customMT4Installations.AddRange(rescannedCustomMT4Installations);
             }
             finally
             {
@@ -238,13 +238,12 @@ namespace Installer
             var userPath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
             while (true)
             {
-                // length holds the index of the next match, or -1 once none is left.
-                int length = errorDetails.IndexOf(userPath, StringComparison.OrdinalIgnoreCase);
-                if (length < 0)
+                int index = errorDetails.IndexOf(userPath, StringComparison.OrdinalIgnoreCase);
+                if (index < 0)
                 {
                     break;  // Bottom of while loop
                 }
-                errorDetails = errorDetails.Remove(length, userPath.Length);
+                errorDetails = errorDetails.Remove(index, userPath.Length);
             }
             return errorDetails;
         }
