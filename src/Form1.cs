@@ -426,11 +426,9 @@ namespace Installer
             {
                 d.CheckFileExists = true;
                 d.Filter = "MT4|terminal.exe";
-                var r = d.ShowDialog();
-                if (r == DialogResult.OK)
+                if (d.ShowDialog() == DialogResult.OK)
                 {
-                    var installationDir = d.FileName;
-                    var installation = MT4Finder.RunForPortable(this.indicatorFileName, System.IO.Path.GetDirectoryName(installationDir));
+                    var installation = MT4Finder.RunForPortable(this.indicatorFileName, System.IO.Path.GetDirectoryName(d.FileName));
                     // Null means the folder was not recognised as an installation.
                     if (installation == null)
                     {
