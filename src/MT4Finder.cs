@@ -130,11 +130,11 @@ namespace Installer
 					using (var r = new BinaryReader(File.OpenRead(indicatorFilePath)))
 					{
 						// offset 0
-						if (r.ReadByte() != (int)'E')
+						if (r.ReadByte() != 'E')
 							return null;
-						if (r.ReadByte() != (int)'X')
+						if (r.ReadByte() != 'X')
 							return null;
-						if (r.ReadByte() != (int)'-')
+						if (r.ReadByte() != '-')
 							return null;
 
 						// The version is read as 64 bytes (32 UTF-16 characters) at a fixed
